@@ -1,0 +1,78 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Xml;
+using Talrelor.ACQUITY.Remote;
+
+namespace Tests
+{
+    /// <summary>
+    /// The instrument server stand-in, started as a program on a free loopback port with its own
+    /// copy of the sample status file.
+    /// </summary>
+    internal sealed class InstrumentServerProcess : IDisposable
+    {
+        public readonly string StatusFile = Path.GetTempFileName();
+        public readonly string ConsoleArgs;
+        private readonly Process process;
+
+        public InstrumentServerProcess()
+        {
+            string folder = AppDomain.CurrentDomain.BaseDirectory;
+            File.Copy(Path.Combine(folder, "FLRStatus.xml"), StatusFile, true);
+
+            int port = FreePort();
+            ProcessStartInfo start = new ProcessStartInfo("mono", string.Format("\"{0}\" {1} \"{2}\"", Path.Combine(folder, "InstrumentServer.exe"), port, StatusFile));
+            start.UseShellExecute = false;
+            start.RedirectStandardOutput = true;
+            process = Process.Start(start);
+            process.StandardOutput.ReadLine();   // listening
+
+            ConsoleArgs = "localhost:" + port;
+        }
+
+        /// <summary>
+        /// The detector, reached as the panel reaches it.
+        /// </summary>
+        public IRemoteFLR Detector
+        {
+            get
+            {
+                return (IRemoteFLR)new Connection().CreateRemoteSystem(ConsoleArgs).GetControlPanelRemoteInterface("FLR");
+            }
+        }
+
+        /// <summary>
+        /// Changes the status file and resets the detector to it; returns the detector's new status.
+        /// </summary>
+        public string SetStatus(params string[] pathsAndValues)
+        {
+            XmlDocument status = new XmlDocument();
+            status.Load(StatusFile);
+            for (int i = 0; i < pathsAndValues.Length; i += 2)
+                status.DocumentElement.SelectSingleNode(pathsAndValues[i]).InnerText = pathsAndValues[i + 1];
+            status.Save(StatusFile);
+
+            Detector.ResetInstrument();
+            return Detector.StatusXml;
+        }
+
+        public static int FreePort()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
+        public void Dispose()
+        {
+            process.Kill();
+            process.WaitForExit();
+            File.Delete(StatusFile);
+        }
+    }
+}
