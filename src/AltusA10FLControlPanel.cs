@@ -1014,7 +1014,8 @@ namespace Talrelor.ACQUITY
                 }
                 Globals.systemStyle.SetType(systemConfig);
 
-                iRemoteFLR = (IRemoteFLR)remoteSystem.GetControlPanelRemoteInterface(Identity.Info().InstrumentType);
+                instrumentID = Identity.Info().InstrumentType;
+                iRemoteFLR = (IRemoteFLR)remoteSystem.GetControlPanelRemoteInterface(instrumentID);
                 ok = (iRemoteFLR != null);
 
                 TraceLog.Write(System.Diagnostics.TraceLevel.Info, "ConnectToServer : " + ok.ToString(), "FLR Detector Control Panel");

@@ -12,19 +12,20 @@ namespace Tests
     /// The instrument server stand-in, started as a program on a free loopback port with its own
     /// copy of the sample status file.
     /// </summary>
-    internal sealed class InstrumentServerProcess : IDisposable
+    public sealed class InstrumentServerProcess : IDisposable
     {
+        private static readonly string Sample = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "FLRStatus.xml");
+
         public readonly string StatusFile = Path.GetTempFileName();
         public readonly string ConsoleArgs;
         private readonly Process process;
 
         public InstrumentServerProcess()
         {
-            string folder = AppDomain.CurrentDomain.BaseDirectory;
-            File.Copy(Path.Combine(folder, "FLRStatus.xml"), StatusFile, true);
+            File.Copy(Sample, StatusFile, true);
 
             int port = FreePort();
-            ProcessStartInfo start = new ProcessStartInfo("mono", string.Format("\"{0}\" {1} \"{2}\"", Path.Combine(folder, "InstrumentServer.exe"), port, StatusFile));
+            ProcessStartInfo start = new ProcessStartInfo("mono", string.Format("\"{0}\" {1} \"{2}\"", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "InstrumentServer.exe"), port, StatusFile));
             start.UseShellExecute = false;
             start.RedirectStandardOutput = true;
             process = Process.Start(start);
@@ -45,12 +46,13 @@ namespace Tests
         }
 
         /// <summary>
-        /// Changes the status file and resets the detector to it; returns the detector's new status.
+        /// Writes the sample status with these changes to the status file and resets the detector
+        /// to it; returns the detector's new status.
         /// </summary>
         public string SetStatus(params string[] pathsAndValues)
         {
             XmlDocument status = new XmlDocument();
-            status.Load(StatusFile);
+            status.Load(Sample);
             for (int i = 0; i < pathsAndValues.Length; i += 2)
                 status.DocumentElement.SelectSingleNode(pathsAndValues[i]).InnerText = pathsAndValues[i + 1];
             status.Save(StatusFile);

@@ -1,5 +1,6 @@
 using System.Drawing;
 using System.IO;
+using System.Windows.Forms;
 using Talrelor;
 using Xunit;
 
@@ -25,6 +26,57 @@ namespace Tests
 
                 Assert.Equal("Not connected", host.Label("stateText").Text);
                 Assert.True(host.Label("stateText").Offline);
+                Assert.Equal(LED.Mode.Off, host.Field<ConsoleStatusLED>("consoleStatusLed").Mode);
+            }
+        }
+
+        [Fact]
+        public void ConnectToServerShowsTheDetectorOnline()
+        {
+            using (InstrumentServerProcess server = new InstrumentServerProcess())
+            using (PanelHost host = new PanelHost())
+            {
+                Assert.True(host.Panel.ConnectToServer(server.ConsoleArgs));
+                host.WaitForPoll(server.Detector.StatusXml);
+
+                Assert.Equal("Running", host.Label("stateText").Text);
+                Assert.False(host.Label("stateText").Offline);
+                Assert.True(host.Field<Control>("lampButton").Enabled);
+            }
+        }
+
+        [Fact]
+        public void SetConfigShowsTheDetectorOfItsIdAndNotConnectedForAnotherId()
+        {
+            using (InstrumentServerProcess server = new InstrumentServerProcess())
+            using (PanelHost host = new PanelHost())
+            {
+                host.Panel.ConnectToServer(server.ConsoleArgs);
+
+                host.Panel.SetConfig("FLR1");
+                host.WaitForPoll(server.Detector.StatusXml);
+                Assert.Equal("Running", host.Label("stateText").Text);
+                Assert.False(host.Label("stateText").Offline);
+
+                host.Panel.SetConfig("FLR2");
+                host.WaitForPoll(null);
+                Assert.Equal("Not connected", host.Label("stateText").Text);
+            }
+        }
+
+        [Fact]
+        public void StoppedServerShowsNotConnected()
+        {
+            using (PanelHost host = new PanelHost())
+            {
+                using (InstrumentServerProcess server = new InstrumentServerProcess())
+                {
+                    host.Panel.ConnectToServer(server.ConsoleArgs);
+                    host.WaitForPoll(server.Detector.StatusXml);
+                }
+
+                host.WaitForPoll(null);
+                Assert.Equal("Not connected", host.Label("stateText").Text);
                 Assert.Equal(LED.Mode.Off, host.Field<ConsoleStatusLED>("consoleStatusLed").Mode);
             }
         }

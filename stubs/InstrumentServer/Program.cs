@@ -37,21 +37,51 @@ namespace Talrelor.ACQUITY.InstrumentServer
     /// <summary>
     /// The system: one FLR detector.
     /// </summary>
-    public class InstrumentSystem : MarshalByRefObject, IRemote, IRemoteSystem
+    public class InstrumentSystem : MarshalByRefObject, IRemote
     {
         private readonly FLRDetector detector;
+        private readonly SystemConfiguration configuration;
 
         public InstrumentSystem(FLRDetector detector)
         {
             this.detector = detector;
+            this.configuration = new SystemConfiguration(detector);
         }
 
+        /// <summary>
+        /// An object of its own: a client keeps the proxy of an object by its name, and every
+        /// server names its system alike, so a client that reaches a new server would otherwise
+        /// be handed the proxy of an old one.
+        /// </summary>
         public IRemoteSystem RemoteSystem
         {
             get
             {
-                return this;
+                return configuration;
             }
+        }
+
+        /// <summary>
+        /// The detector, asked for by its instrument type or its id; null for any other id.
+        /// </summary>
+        public object GetControlPanelRemoteInterface(string id)
+        {
+            return id == detector.Read("InstrumentType") || id == detector.Read("InstrumentId") ? detector : null;
+        }
+
+        public override object InitializeLifetimeService()
+        {
+            return null;
+        }
+    }
+
+    public class SystemConfiguration : MarshalByRefObject, IRemoteSystem
+    {
+        private readonly FLRDetector detector;
+
+        public SystemConfiguration(FLRDetector detector)
+        {
+            this.detector = detector;
         }
 
         public string SystemConfigXml
@@ -68,14 +98,6 @@ namespace Talrelor.ACQUITY.InstrumentServer
             {
                 return "<InstrumentList Type=\"LC\">" + detector.InstrumentXml() + "</InstrumentList>";
             }
-        }
-
-        /// <summary>
-        /// The detector, asked for by its instrument type or its id; null for any other id.
-        /// </summary>
-        public object GetControlPanelRemoteInterface(string id)
-        {
-            return id == detector.Read("InstrumentType") || id == detector.Read("InstrumentId") ? detector : null;
         }
 
         public override object InitializeLifetimeService()
