@@ -1,3 +1,4 @@
+using System.Diagnostics;
 using System.Windows.Forms;
 
 namespace Talrelor.ACQUITY
@@ -7,10 +8,10 @@ namespace Talrelor.ACQUITY
     /// </summary>
     public static class F1HelpFilter
     {
-        internal static Control helpControl;
-        internal static string helpFile;
-        internal static HelpNavigator helpNavigator;
-        internal static string helpTopic;
+        private static Control helpControl;
+        private static string helpFile;
+        private static HelpNavigator helpNavigator;
+        private static string helpTopic;
 
         /// <summary>
         /// Help shows the keyword's entry in the index of the driver's help.
@@ -33,8 +34,12 @@ namespace Talrelor.ACQUITY
             helpTopic = id.HelpSubFile + ".chm::/alarm_" + alarmId + ".htm";
         }
 
+        /// <summary>
+        /// Shows the help that was set last, and logs it.
+        /// </summary>
         public static void ShowContextHelp()
         {
+            TraceLog.Write(TraceLevel.Info, helpFile + " " + helpNavigator + " " + helpTopic, "Help");
             Help.ShowHelp(helpControl, helpFile, helpNavigator, helpTopic);
         }
     }

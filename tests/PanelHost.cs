@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -68,6 +69,12 @@ namespace Tests
                 Application.DoEvents();
                 Thread.Sleep(20);
             }
+        }
+
+        public static string ReadLog()
+        {
+            string log = Path.Combine(Path.GetTempPath(), "AcquityConsoleLog.txt");
+            return File.Exists(log) ? File.ReadAllText(log) : "";
         }
 
         public void Dispose()

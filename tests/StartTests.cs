@@ -1,5 +1,4 @@
 using System.Drawing;
-using System.IO;
 using System.Windows.Forms;
 using Talrelor;
 using Xunit;
@@ -11,12 +10,12 @@ namespace Tests
         [Fact]
         public void PanelOpensWithItsLayoutAndShowsNotConnectedWithoutAServer()
         {
-            string logBefore = ReadLog();
+            string logBefore = PanelHost.ReadLog();
 
             using (PanelHost host = new PanelHost())
             {
                 // the constructor logs nothing when it builds the whole panel
-                Assert.Equal(logBefore, ReadLog());
+                Assert.Equal(logBefore, PanelHost.ReadLog());
                 Assert.Equal(new Size(250, 104), host.Panel.Size);
                 Assert.Equal(new Point(22, 4), host.Label("consoleLabel1").Location);
                 Assert.Equal("FLR Detector", host.Label("consoleLabel1").Text);
@@ -79,12 +78,6 @@ namespace Tests
                 Assert.Equal("Not connected", host.Label("stateText").Text);
                 Assert.Equal(LED.Mode.Off, host.Field<ConsoleStatusLED>("consoleStatusLed").Mode);
             }
-        }
-
-        private static string ReadLog()
-        {
-            string log = Path.Combine(Path.GetTempPath(), "AcquityConsoleLog.txt");
-            return File.Exists(log) ? File.ReadAllText(log) : "";
         }
     }
 }
