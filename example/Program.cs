@@ -1,14 +1,12 @@
+// The example host, which also stands in for the console client: shows the FLR control panel
+// connected to an instrument server.
+//
+// usage: mono TalrelorConsole.exe HOST:PORT [INSTRUMENT_ID]
 using System;
 using System.Windows.Forms;
 
 namespace Talrelor.ACQUITY.Example
 {
-    /// <summary>
-    /// The example host, which also stands in for the console client: shows the FLR control panel
-    /// connected to an instrument server.
-    ///
-    /// usage: mono TalrelorConsole.exe HOST:PORT [INSTRUMENT_ID]
-    /// </summary>
     public static class Program
     {
         [STAThread]

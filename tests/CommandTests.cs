@@ -28,7 +28,7 @@ namespace Tests
         [Fact]
         public void LampButtonAsksAndSwitchesTheLampOnlyOnYes()
         {
-            using (PanelHost host = Connect())
+            using (PanelHost host = PanelHost.ConnectedTo(server))
             {
                 Button lamp = host.Field<Button>("lampButton");
 
@@ -48,7 +48,7 @@ namespace Tests
         [Fact]
         public void RightClickOpensTheMenuAtThePointer()
         {
-            using (PanelHost host = Connect())
+            using (PanelHost host = PanelHost.ConnectedTo(server))
             {
                 Control gain = host.Label("gain");
                 ContextMenuStrip menu = RightClick(host, gain);
@@ -62,7 +62,7 @@ namespace Tests
         [Fact]
         public void AutoZeroZeroesTheSignalAndIsEnabledOnlyWhileAvailable()
         {
-            using (PanelHost host = Connect())
+            using (PanelHost host = PanelHost.ConnectedTo(server))
             {
                 MenuItem(host, "Auto Zero").PerformClick();
                 host.WaitForPoll(server.Detector.StatusXml);
@@ -76,7 +76,7 @@ namespace Tests
         [Fact]
         public void ResetRestoresThePowerOnStatusAndIsEnabledOnlyWhileNotExclusive()
         {
-            using (PanelHost host = Connect())
+            using (PanelHost host = PanelHost.ConnectedTo(server))
             {
                 server.Detector.SetLamp(false);
                 MenuItem(host, "Reset").PerformClick();
@@ -100,7 +100,7 @@ namespace Tests
         [Fact]
         public void HelpShowsThePanelsHelpTopic()
         {
-            using (PanelHost host = Connect())
+            using (PanelHost host = PanelHost.ConnectedTo(server))
             {
                 MenuItem(host, "Help").PerformClick();
                 Assert.EndsWith("ConsoleHelp.chm KeywordIndex HelpID_ControlLamp" + Environment.NewLine, PanelHost.ReadLog());
@@ -110,7 +110,7 @@ namespace Tests
         [Fact]
         public void LaunchConsoleStartsTheConsoleClientWithTheConsoleArguments()
         {
-            using (PanelHost host = Connect())
+            using (PanelHost host = PanelHost.ConnectedTo(server))
             {
                 MenuItem(host, "Launch Console").PerformClick();
 
@@ -128,7 +128,7 @@ namespace Tests
         [Fact]
         public void AlarmHelpIconShowsTheAlarmsTopicOnlyDuringAnAlarm()
         {
-            using (PanelHost host = Connect())
+            using (PanelHost host = PanelHost.ConnectedTo(server))
             {
                 Control alarmHelp = host.Field<Control>("alarmHelpPictureBox");
 
@@ -146,7 +146,7 @@ namespace Tests
         [Fact]
         public void UseLongNameShowsTheInstrumentsNameAndRoundedCornersShapeThePanel()
         {
-            using (PanelHost host = Connect())
+            using (PanelHost host = PanelHost.ConnectedTo(server))
             {
                 host.Panel.UseLongName = true;
                 Assert.Equal("FLR Detector 1", host.Label("consoleLabel1").Text);
@@ -168,13 +168,6 @@ namespace Tests
 
             AltusA10FLControlPanel.UnregisterFunction(typeof(AltusA10FLControlPanel));
             Assert.Null(Registry.ClassesRoot.OpenSubKey(safeForScripting));
-        }
-
-        private PanelHost Connect()
-        {
-            PanelHost host = new PanelHost();
-            host.Panel.ConnectToServer(server.ConsoleArgs);
-            return host;
         }
 
         /// <summary>

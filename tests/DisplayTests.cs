@@ -20,13 +20,15 @@ namespace Tests
         [Fact]
         public void StateTextFollowsStateFunctionAndAlarm()
         {
-            using (PanelHost host = Connect())
+            using (PanelHost host = PanelHost.ConnectedTo(server))
             {
                 ConsoleLabel state = host.Label("stateText");
                 Control alarmHelp = host.Field<Control>("alarmHelpPictureBox");
 
-                Show(host, "State", "Error", "LedAlarm/Text", "Lamp failure", "LedAlarm/TypeValue", "42");
-                Assert.Equal("Lamp failure", state.Text);
+                Show(host, "State", "Error", "LedAlarm/Text", "Lamp failure: no ignition after three attempts", "LedAlarm/TypeValue", "42");
+                Assert.StartsWith("Lamp failure", state.Text);
+                Assert.EndsWith("...", state.Text);
+                Assert.True(TextRenderer.MeasureText(state.Text, state.Font).Width <= state.Width);
                 Assert.True(state.Font.Bold);
                 Assert.True(alarmHelp.Visible);
                 Assert.Equal(42, host.Field<int>("alarmId"));
@@ -59,7 +61,7 @@ namespace Tests
         [Fact]
         public void GainWavelengthsSignalAndLed()
         {
-            using (PanelHost host = Connect())
+            using (PanelHost host = PanelHost.ConnectedTo(server))
             {
                 Show(host, "Gain", "0", "ChannelA/ExcitationWavelength", "350.4", "ChannelA/EmissionWavelength", "449.6", "LedState", "Red");
                 Assert.Equal("Off", host.Label("gain").Text);
@@ -83,7 +85,7 @@ namespace Tests
         [Fact]
         public void LampImageAndButtonFollowLampStateAndExclusiveAccess()
         {
-            using (PanelHost host = Connect())
+            using (PanelHost host = PanelHost.ConnectedTo(server))
             {
                 Button lamp = host.Field<Button>("lampButton");
 
@@ -107,7 +109,7 @@ namespace Tests
         [Fact]
         public void DataModeShowsItsNameAndOnly3DScanHidesTheWavelengths()
         {
-            using (PanelHost host = Connect())
+            using (PanelHost host = PanelHost.ConnectedTo(server))
             {
                 string[,] modes =
                 {
@@ -127,13 +129,6 @@ namespace Tests
                 Assert.Equal("", host.Label("mode").Text);
                 Assert.False(host.Label("excitationWavelength").Visible);
             }
-        }
-
-        private PanelHost Connect()
-        {
-            PanelHost host = new PanelHost();
-            host.Panel.ConnectToServer(server.ConsoleArgs);
-            return host;
         }
 
         private void Show(PanelHost host, params string[] pathsAndValues)

@@ -32,6 +32,13 @@ namespace Tests
             Field<RealtimeThread>("realtimeThread").DisplayStatusDataEvent += status => lastStatus = status;
         }
 
+        public static PanelHost ConnectedTo(InstrumentServerProcess server)
+        {
+            PanelHost host = new PanelHost();
+            host.Panel.ConnectToServer(server.ConsoleArgs);
+            return host;
+        }
+
         public T Field<T>(string name)
         {
             return (T)typeof(AltusA10FLControlPanel).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Panel);

@@ -25,7 +25,10 @@ namespace Tests
 
                 Assert.Equal("Not connected", host.Label("stateText").Text);
                 Assert.True(host.Label("stateText").Offline);
-                Assert.Equal(LED.Mode.Off, host.Field<ConsoleStatusLED>("consoleStatusLed").Mode);
+                ConsoleStatusLED led = host.Field<ConsoleStatusLED>("consoleStatusLed");
+                Assert.Equal(LED.Mode.Off, led.Mode);
+                Assert.False(led.Region.IsVisible(0, 0));
+                Assert.True(led.Region.IsVisible(7, 7));
             }
         }
 
