@@ -15,14 +15,10 @@ namespace Tests
     /// <summary>
     /// The panel's commands, through the instrument server stand-in.
     /// </summary>
-    public class CommandTests : IClassFixture<InstrumentServerProcess>
+    public class CommandTests : InstrumentServerTests
     {
-        private readonly InstrumentServerProcess server;
-
-        public CommandTests(InstrumentServerProcess server)
+        public CommandTests(InstrumentServerProcess server) : base(server)
         {
-            this.server = server;
-            server.SetStatus();
         }
 
         [Fact]

@@ -8,13 +8,10 @@ namespace Tests
     /// <summary>
     /// The display rules of the panel's poll, on status that the instrument server returns.
     /// </summary>
-    public class DisplayTests : IClassFixture<InstrumentServerProcess>
+    public class DisplayTests : InstrumentServerTests
     {
-        private readonly InstrumentServerProcess server;
-
-        public DisplayTests(InstrumentServerProcess server)
+        public DisplayTests(InstrumentServerProcess server) : base(server)
         {
-            this.server = server;
         }
 
         [Fact]

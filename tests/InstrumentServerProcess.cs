@@ -5,6 +5,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Xml;
 using Talrelor.ACQUITY.Remote;
+using Xunit;
 
 namespace Tests
 {
@@ -75,6 +76,20 @@ namespace Tests
             process.Kill();
             process.WaitForExit();
             File.Delete(StatusFile);
+        }
+    }
+
+    /// <summary>
+    /// Tests that share one instrument server; each starts from the sample status.
+    /// </summary>
+    public abstract class InstrumentServerTests : IClassFixture<InstrumentServerProcess>
+    {
+        protected readonly InstrumentServerProcess server;
+
+        protected InstrumentServerTests(InstrumentServerProcess server)
+        {
+            this.server = server;
+            server.SetStatus();
         }
     }
 }

@@ -65,19 +65,6 @@ namespace Tests
             }
         }
 
-        /// <summary>
-        /// Lets the UI thread run for a while, e.g. while a modal box waits for its answer.
-        /// </summary>
-        public static void Pump(int milliseconds)
-        {
-            DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
-            while (DateTime.Now < end)
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-        }
-
         public static string ReadLog()
         {
             string log = Path.Combine(Path.GetTempPath(), "AcquityConsoleLog.txt");
