@@ -519,7 +519,7 @@ namespace Talrelor.ACQUITY
                                     emissionUnits.Visible = true;
                                 }
                                 else
-                                    if (strDataMode == Resources.GetICSEnumeration("tOperatingMode", "DataQuad_7"))
+                                    if (strDataMode == Resources.GetICSEnumeration("tOperatingMode", "DataScan_7"))
                                     {
                                         this.mode.Text = Resources.GetString("DataModeDisplay_3DScan");      // DataScan_7
                                         
