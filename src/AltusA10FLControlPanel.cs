@@ -13,7 +13,6 @@ using Microsoft.Samples;
 
 namespace Talrelor.ACQUITY
 {
-#pragma warning disable CS0169 // The private field '???' is never used
     [ClassInterface(ClassInterfaceType.AutoDispatch)]
     [Guid("81761797-315B-407E-9896-97A533902D5F")]
     public class AltusA10FLControlPanel : UserControl
@@ -1183,5 +1182,4 @@ namespace Talrelor.ACQUITY
         }
         #endregion
     }
-#pragma warning restore CS0169 // The private field '???' is never used
 }
