@@ -329,18 +329,18 @@ namespace Talrelor.ACQUITY
                     // ensure correct enumerated string text literals are used below
                     if (sysState == Resources.GetICSEnumeration("tSystemState", "SystemStateError_5"))
                     {
-                        XmlNode lamp = root["LedAlarm"];
+                        XmlNode ledAlarm = root["LedAlarm"];
 
                         // An empty alarm text means there is no specific alarm; alarmId returns to
                         // -1 so clicking the help icon does nothing, and a generic error string is
                         // shown instead.
-                        if (lamp["Text"].InnerText != "")
+                        if (ledAlarm["Text"].InnerText != "")
                         {
                             this.alarmHelpPictureBox.Visible = true;
                             // TypeValue must parse as an Int32; if it doesn't, Convert throws, the
                             // outer catch logs it, and the rest of this poll's update is skipped.
-                            alarmId = System.Convert.ToInt32(lamp["TypeValue"].InnerText);
-                            stateText.TruncatedText = lamp["Text"].InnerText;
+                            alarmId = System.Convert.ToInt32(ledAlarm["TypeValue"].InnerText);
+                            stateText.TruncatedText = ledAlarm["Text"].InnerText;
                         }
                         else
                         {
@@ -387,35 +387,35 @@ namespace Talrelor.ACQUITY
                                 }
 
                     // gain
-                    double doubleValue;
+                    double gainValue;
                     // Gain is parsed with the invariant culture, so the instrument's '.' decimal
                     // separator works under any UI locale. Zero or negative shows Off, a value
                     // below 1 keeps two decimals (0.456 shows "0.46"), and 1 or more is rounded to
                     // a whole number (12.6 shows "13").
-                    doubleValue = System.Convert.ToDouble(root["Gain"].InnerText, NumberFormatInfo.InvariantInfo);
+                    gainValue = System.Convert.ToDouble(root["Gain"].InnerText, NumberFormatInfo.InvariantInfo);
 
-                    if (doubleValue <= 0.0)
+                    if (gainValue <= 0.0)
                         this.gain.Text = Resources.GetString("State_Off");
-                    else if (doubleValue < 1)
+                    else if (gainValue < 1)
                     {
                         this.gain.DecimalPlaces = 2;
-                        this.gain.Text = String.Format("{0:0.00}", doubleValue);
+                        this.gain.Text = String.Format("{0:0.00}", gainValue);
                     }
                     else
                     {
                         this.gain.DecimalPlaces = 0;
-                        this.gain.Text = String.Format("{0:0}", doubleValue);
+                        this.gain.Text = String.Format("{0:0}", gainValue);
                     }
 
                     // optical select, channel A
-                    XmlNode attribute = root["ChannelA"];
+                    XmlNode channelA = root["ChannelA"];
 
                     // Wavelengths are parsed the same invariant way and rounded to whole numbers,
                     // e.g. "350.4" shows "350".
-                    this.excitationWavelength.Text = String.Format("{0:0}", System.Convert.ToDouble(attribute["ExcitationWavelength"].InnerText, NumberFormatInfo.InvariantInfo));
-                    this.emissionWavelength.Text = String.Format("{0:0}", System.Convert.ToDouble(attribute["EmissionWavelength"].InnerText, NumberFormatInfo.InvariantInfo));
+                    this.excitationWavelength.Text = String.Format("{0:0}", System.Convert.ToDouble(channelA["ExcitationWavelength"].InnerText, NumberFormatInfo.InvariantInfo));
+                    this.emissionWavelength.Text = String.Format("{0:0}", System.Convert.ToDouble(channelA["EmissionWavelength"].InnerText, NumberFormatInfo.InvariantInfo));
 
-                    this.emissionUnits.Text = attribute["Emission"].InnerText;
+                    this.emissionUnits.Text = channelA["Emission"].InnerText;
 
                     // ledstate
                     LED.Mode ledMode = consoleStatusLed.StringToMode(root["LedState"].InnerText);
