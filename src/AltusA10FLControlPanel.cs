@@ -363,7 +363,7 @@ namespace Talrelor.ACQUITY
                             }
                             else
                             {
-                                if ((root["FunctionTextID"].InnerText.Length) > 0)
+                                if (root["FunctionTextID"].InnerText.Length > 0)
                                 {
                                     stateText.TruncatedText = String.Format("{0}: {1}", root["Function"].InnerText, root["FunctionTextID"].InnerText);
                                 }
@@ -554,7 +554,7 @@ namespace Talrelor.ACQUITY
                 // rects based on alarm help bitmap being visible /
                 // not visible.
                 //
-                if (this.alarmHelpPictureBox.Visible != false)
+                if (this.alarmHelpPictureBox.Visible)
                 {
                     this.stateText.Location = new Point(initialStateLabelRect.X, initialStateLabelRect.Y);
                     this.stateText.Size = new Size(initialStateLabelRect.Width, initialStateLabelRect.Height);
@@ -1007,7 +1007,7 @@ namespace Talrelor.ACQUITY
                 string systemConfig = remoteSystem.RemoteSystem.SystemConfigXml;
                 // When MassLynx is running, the instrument list is used as the system
                 // configuration instead of SystemConfigXml.
-                if (Talrelor.ACQUITY.Remote.Globals.MassLynxIsRunning())  // Used to fetch the List of Instruments required for TQD/Quattro Premier
+                if (Globals.MassLynxIsRunning())  // Used to fetch the List of Instruments required for TQD/Quattro Premier
                 {
                     systemConfig = remoteSystem.RemoteSystem.InstrumentList;
                 }
